@@ -1,0 +1,5 @@
+using UnityEngine;
+
+// The dice on the board, on the object "dice"; game.Start finds it.
+public class dice : MonoBehaviour {
+}
