@@ -19,7 +19,7 @@ public static class engine {
 		Begin();
 		Show();
 		foreach (string a in args) {
-			List<AudioSource> sources = Scene<AudioSource>().ToList();
+			List<AudioSource> sources = Scene<AudioSource>();
 			Console.WriteLine("> " + a);
 			if (!Act(a))
 				Console.WriteLine("no script takes " + a);
@@ -44,7 +44,7 @@ public static class engine {
 		Load(0);
 	}
 
-	public static IEnumerable<T> Scene<T>() {
+	public static List<T> Scene<T>() {
 		return SceneManager.objects.Where(o => o.activeSelf).SelectMany(o => o.GetComponents<T>()).ToList();
 	}
 
