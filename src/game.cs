@@ -213,11 +213,11 @@ public class game : MonoBehaviour {
 	public virtual void  CheckForWinner (){
 		int red = 0;
 		
+		int yellow = 0;
+		
 		int green = 0;
 		
 		int blue = 0;
-		
-		int yellow = 0;
 		
 		int wf;
 		
@@ -237,9 +237,9 @@ public class game : MonoBehaviour {
 		for(int b = 0;b < 4;b++){
 			wf2 = wf + b;
 			if(f[wf2] == 2)
-			green++;
+			yellow++;
 		}
-		if(green == 4){
+		if(yellow == 4){
 			winner = 2;
 			GetComponent<AudioSource>().PlayOneShot(winSound);
 		}
@@ -248,9 +248,9 @@ public class game : MonoBehaviour {
 			for(int c = 0;c < 4;c++){
 				wf2 = wf + c;
 				if(f[wf2] == 3)
-				blue++;
+				green++;
 			}
-			if(blue == 4){
+			if(green == 4){
 				winner = 3;
 				GetComponent<AudioSource>().PlayOneShot(winSound);
 			}
@@ -259,9 +259,9 @@ public class game : MonoBehaviour {
 				for(int d = 0;d < 4;d++){
 					wf2 = wf + d;
 					if(f[wf2] == 4)
-					yellow++;
+					blue++;
 				}
-				if(yellow == 4){
+				if(blue == 4){
 					winner = 4;
 					GetComponent<AudioSource>().PlayOneShot(winSound);
 				}
