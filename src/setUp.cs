@@ -51,74 +51,58 @@ public class setup : MonoBehaviour {
 	}
 
 	public void yellowlbtn () {
-		int x;
-		x=p2set;
 		GetComponent<AudioSource>().PlayOneShot(navSound);
 		// Only -1 or 1 is passed, so a single wrap in SelectPlayer keeps the index in range.
-		p2set=SelectPlayer (x,-1);
+		p2set=SelectPlayer (p2set,-1);
 		yellowtext.text=pstatus[p2set];
 		yellowimg.sprite=psprites[p2set];
 	}
 	
 	public void yellowrbtn () {
-		int x;
-		x=p2set;
 		GetComponent<AudioSource>().PlayOneShot(navSound);
-		p2set=SelectPlayer (x,1);
+		p2set=SelectPlayer (p2set,1);
 		yellowtext.text=pstatus[p2set];
 		yellowimg.sprite=psprites[p2set];
 	}
 
 	public void redlbtn () {
-		int x;
-		x=p1set;
 		GetComponent<AudioSource>().PlayOneShot(navSound);
-		p1set=SelectPlayer (x,-1);
+		p1set=SelectPlayer (p1set,-1);
 		redtext.text=pstatus[p1set];
 		redimg.sprite=psprites[p1set];
 	}
 	
 	public void redrbtn () {
-		int x;
-		x=p1set;
 		GetComponent<AudioSource>().PlayOneShot(navSound);
-		p1set=SelectPlayer (x,1);
+		p1set=SelectPlayer (p1set,1);
 		redtext.text=pstatus[p1set];
 		redimg.sprite=psprites[p1set];
 	}
 	
 	public void bluelbtn () {
-		int x;
-		x=p4set;
 		GetComponent<AudioSource>().PlayOneShot(navSound);
-		p4set=SelectPlayer (x,-1);
+		p4set=SelectPlayer (p4set,-1);
 		bluetext.text=pstatus[p4set];
 		blueimg.sprite=psprites[p4set];
 	}
 
 	public void bluerbtn () {
-		int x;
-		x=p4set;
 		GetComponent<AudioSource>().PlayOneShot(navSound);
-		p4set=SelectPlayer (x,1);
+		p4set=SelectPlayer (p4set,1);
 		bluetext.text=pstatus[p4set];
 		blueimg.sprite=psprites[p4set];
 	}
 
 	public void greenlbtn () {
-		int x;
-		x=p3set;
 		GetComponent<AudioSource>().PlayOneShot(navSound);
-		p3set=SelectPlayer (x,-1);
+		p3set=SelectPlayer (p3set,-1);
 		greentext.text=pstatus[p3set];
 		greenimg.sprite=psprites[p3set];
 	}
 	
 	public void greenrbtn () {
-		int x;
-		x=p3set;
 		GetComponent<AudioSource>().PlayOneShot(navSound);
-		p3set=SelectPlayer (x,1);
+		p3set=SelectPlayer (p3set,1);
 		greentext.text=pstatus[p3set];
 		greenimg.sprite=psprites[p3set];
 	}
