@@ -68,9 +68,7 @@ public class game : MonoBehaviour {
 		gameMode = 4;
 		cpuScript.isThrow = false;
 		cpuScript.isSelect = false;
-		GameObject n;
-		n=GameObject.Find("setup");
-		Object.Destroy(n);
+		Object.Destroy(GameObject.Find("setup"));
 }
 
 	public void Update () {
@@ -174,7 +172,6 @@ public class game : MonoBehaviour {
 	public virtual void  CheckThrowNo (int a){
 		string cPlayer = null;
 		int i = 0;
-		int move;
 		
 		switch(a){
 		case 1: cPlayer = "P1"; break;
@@ -182,11 +179,8 @@ public class game : MonoBehaviour {
 		case 3: cPlayer = "P3"; break;
 		case 4: cPlayer = "P4"; break;
 		}
-		GameObject[] cruts;
-		cruts = GameObject.FindGameObjectsWithTag(cPlayer);
-		foreach(GameObject ut in cruts){
-			move = ut.GetComponent<piece1>().pMode;
-			if(move == 1) i++;
+		foreach(GameObject piece in GameObject.FindGameObjectsWithTag(cPlayer)){
+			if(piece.GetComponent<piece1>().pMode == 1) i++;
 		}
 		// A seat with no piece in mode 1 gets three throws instead of one.
 		if(i == 0) throwNo = 3;
