@@ -79,14 +79,14 @@ public class game : MonoBehaviour {
 
 	public virtual void  CreatePlayers (){
 		int i;
-		Vector3 p1pos;
+		Vector3 basePos;
 		GameObject po;
 		if(players[1] == 1|| players[1] == 2){
 			p1pieces = new GameObject[4];
 			for(i=1;i<=4;i++){
 				// Base names are read at indexes 1 to 4, while pieces are stored at 0 to 3.
-				p1pos = GameObject.Find(p1base[i]).transform.position;
-				po = Instantiate(p1o,p1pos,Quaternion.identity);
+				basePos = GameObject.Find(p1base[i]).transform.position;
+				po = Instantiate(p1o,basePos,Quaternion.identity);
 				p1start[i] = 1;
 				p1pieces[i-1] = po;
 				po.GetComponent<piece1>().baseField = i;
@@ -95,8 +95,8 @@ public class game : MonoBehaviour {
 		if(players[2] == 1|| players[2] == 2){
 			p2pieces = new GameObject[4];
 			for(i=1;i<=4;i++){
-				p1pos = GameObject.Find(p2base[i]).transform.position;
-				po = Instantiate(p2o,p1pos,Quaternion.identity);
+				basePos = GameObject.Find(p2base[i]).transform.position;
+				po = Instantiate(p2o,basePos,Quaternion.identity);
 				p2start[i] = 1;
 				p2pieces[i-1] = po;
 				po.GetComponent<piece1>().baseField = i;
@@ -105,8 +105,8 @@ public class game : MonoBehaviour {
 		if(players[3] == 1 || players[3] == 2){
 			p3pieces = new GameObject[4];
 			for(i=1;i<=4;i++){
-				p1pos = GameObject.Find(p3base[i]).transform.position;
-				po = Instantiate(p3o,p1pos,Quaternion.identity);
+				basePos = GameObject.Find(p3base[i]).transform.position;
+				po = Instantiate(p3o,basePos,Quaternion.identity);
 				p3start[i] = 1;
 				p3pieces[i-1] = po;
 				po.GetComponent<piece1>().baseField = i;
@@ -115,8 +115,8 @@ public class game : MonoBehaviour {
 		if(players[4] == 1|| players[4] == 2){
 			p4pieces = new GameObject[4];
 			for(i=1;i<=4;i++){
-				p1pos = GameObject.Find(p4base[i]).transform.position;
-				po = Instantiate(p4o,p1pos,Quaternion.identity);
+				basePos = GameObject.Find(p4base[i]).transform.position;
+				po = Instantiate(p4o,basePos,Quaternion.identity);
 				p4start[i] = 1;
 				p4pieces[i-1] = po;
 				po.GetComponent<piece1>().baseField = i;
